@@ -1,0 +1,18 @@
+namespace Resume.Core.Services.ContentServiceSegments
+{
+    public interface IContentSectionIntro : IHtml
+    {
+    }
+
+    public class ContentSectionIntro : IContentSectionIntro
+    {
+        public string HtmlFromSource { get; set; }
+        /// <summary>
+        /// Returns HtmlFromSource unchanged, or null if it was never set.
+        /// </summary>
+        public string Html()
+        {
+            return HtmlFromSource;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Resume.Core.Services.ContentServiceSegments
+{
+    /// <summary>
+    /// Every content segment renders itself to an HTML string.
+    /// </summary>
+    public interface IHtml
+    {
+        string Html();
+    }
+}
