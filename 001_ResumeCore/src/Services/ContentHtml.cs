@@ -1,4 +1,4 @@
-using Resume.Core.Extension;
+using Utilities.Extentions;
 
 namespace Resume.Core.Services
 {
