@@ -41,6 +41,13 @@ namespace Resume.Core.Example
             Console.WriteLine(html.ContentSectionExpertiseHtml);
             Console.WriteLine(html.ContentSectionIntrestsHtml);
             Console.WriteLine(html.ContentContactDetailsHtml);
+
+            if (args.Length == 2)
+            {
+                var email = new Email { ReciverEmail = "jane@mail.example", Subject = "Your order", ContentPlain = "GrandTotal: $" + cartResource.GrandTotal };
+                await new EmailServiceCore { SendGridHost = args[0] }.SendEmail(args[1], email);
+                Console.WriteLine("E-mail handed to SendGrid at " + args[0]);
+            }
         }
     }
 }

@@ -1,7 +1,11 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Resume.Core.Models.Dto;
 using Resume.Core.Models.Entity;
 using Resume.Core.Models.NonEntity;
@@ -104,6 +108,39 @@ namespace Resume.Tests
             Assert.Equal("<p>interests</p>", html.ContentSectionIntrestsHtml);
             Assert.Equal("<p>intro</p>", html.ContentSectionIntroHtml);
             Assert.Equal("<p>contact</p>", html.ContentContactDetailsHtml);
+        }
+
+        [Fact]
+        public async Task SendEmailFillsTheDefaultsAndSendsWithTheKey()
+        {
+            var port = FreePort();
+            using var listener = new HttpListener();
+            listener.Prefixes.Add($"http://localhost:{port}/");
+            listener.Start();
+            var receiving = listener.GetContextAsync();
+
+            var sending = new EmailServiceCore { SendGridHost = $"http://localhost:{port}" }
+                .SendEmail("SG.test-key", new Email { ReciverEmail = "jane@mail.example", ContentPlain = "Hello" });
+            var context = await receiving;
+            var mail = JObject.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
+            context.Response.StatusCode = 202;
+            context.Response.Close();
+            await sending;
+
+            Assert.Equal("/v3/mail/send", context.Request.Url.AbsolutePath);
+            Assert.Equal("Bearer SG.test-key", context.Request.Headers["Authorization"]);
+            Assert.Equal("No Subject Provided", (string)mail.SelectToken("personalizations[0].subject"));
+            Assert.Equal("sender@mail.example", (string)mail.SelectToken("from.email"));
+            Assert.Equal("jane@mail.example", (string)mail.SelectToken("personalizations[0].to[0].email"));
+        }
+
+        private static int FreePort()
+        {
+            var socket = new TcpListener(IPAddress.Loopback, 0);
+            socket.Start();
+            var port = ((IPEndPoint)socket.LocalEndpoint).Port;
+            socket.Stop();
+            return port;
         }
     }
 }

@@ -13,12 +13,17 @@ namespace Resume.Core.Services
     public class EmailServiceCore : IEmailServiceCore
     {
         /// <summary>
+        /// The SendGrid host the mail is sent to; null keeps SendGrid's own default.
+        /// </summary>
+        public string SendGridHost { get; set; }
+
+        /// <summary>
         /// Any missing sender, receiver, subject or body is replaced with a default, so a partly
         /// filled Email still sends.
         /// </summary>
         public async Task SendEmail(string apiKey, Email email)
         {
-            var client = new SendGridClient(apiKey);
+            var client = new SendGridClient(apiKey, SendGridHost);
 
             var from = new EmailAddress(email.SenderEmail ?? "sender@mail.example", email.SenderName ?? "");
             var subject = email.Subject ?? "No Subject Provided";
