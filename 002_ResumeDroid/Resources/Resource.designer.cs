@@ -1,0 +1,17 @@
+// Kept by hand as the Xamarin.Android build would generate it from Resources/: that build does not
+// run here. Each id names a view or layout in Resources/layout.
+namespace Resume.Droid
+{
+    public partial class Resource
+    {
+        public partial class Id
+        {
+            public const int lblDisplay = 0x7f080000;
+        }
+
+        public partial class Layout
+        {
+            public const int view_item_product = 0x7f0b0000;
+        }
+    }
+}
