@@ -53,7 +53,7 @@ namespace Resume.Core
             get
             {
                 if (IsDevelopment)
-                    return "https://identity.example";
+                    return "http://localhost:5000";
                 else
                     return UrlAuthority;
             }
@@ -67,7 +67,7 @@ namespace Resume.Core
             get
             {
                 if (IsDevelopment)
-                    return "https://api.example";
+                    return "http://localhost:65094";
                 else
                     return UrlApiBase;
             }

@@ -10,6 +10,53 @@ namespace Java.Lang
     }
 }
 
+namespace Android.App
+{
+    using Android.OS;
+    using Android.Views;
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ActivityAttribute : Attribute
+    {
+        public string Label { get; set; }
+        public bool MainLauncher { get; set; }
+    }
+
+    public class Activity : Content.Context
+    {
+        private View content;
+
+        protected virtual void OnCreate(Bundle savedInstanceState)
+        {
+        }
+
+        /// <summary>
+        /// The host's way in: runs OnCreate as the platform does when it starts the activity.
+        /// </summary>
+        public void PerformCreate(Bundle savedInstanceState)
+        {
+            OnCreate(savedInstanceState);
+        }
+
+        public void SetContentView(int layoutResID)
+        {
+            content = new View();
+        }
+
+        public T FindViewById<T>(int id) where T : View
+        {
+            return content.FindViewById<T>(id);
+        }
+    }
+}
+
+namespace Android.OS
+{
+    public sealed class Bundle : Java.Lang.Object
+    {
+    }
+}
+
 namespace Android.Content
 {
     public abstract class Context : Java.Lang.Object
@@ -68,5 +115,49 @@ namespace Android.Widget
     public class TextView : View
     {
         public string Text { get; set; }
+    }
+
+    public class EditText : TextView
+    {
+    }
+
+    public class Button : TextView
+    {
+        public event EventHandler Click;
+
+        public bool PerformClick()
+        {
+            Click?.Invoke(this, EventArgs.Empty);
+            return true;
+        }
+    }
+
+    public class ListView : ViewGroup
+    {
+        public BaseAdapter Adapter { get; set; }
+    }
+
+    public enum ToastLength
+    {
+        Short,
+        Long
+    }
+
+    /// <summary>
+    /// Shows its text by printing it.
+    /// </summary>
+    public class Toast : Java.Lang.Object
+    {
+        private string text;
+
+        public static Toast MakeText(Content.Context context, string text, ToastLength duration)
+        {
+            return new Toast { text = text };
+        }
+
+        public void Show()
+        {
+            Console.WriteLine("Toast: " + text);
+        }
     }
 }

@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
-using Android.Content;
 using Android.Widget;
 using IdentityModel.Client;
+using Resume.AndroidHost;
 using Resume.Core.Models.Dto;
 using Resume.Droid;
 using Resume.Droid.Data;
@@ -85,7 +87,7 @@ namespace Resume.Tests
         public void ItemDtoAdapterShowsEachItemAsARow()
         {
             var items = new List<ItemDto> { new ItemDto { Id = 4, Name = "Coffee", Price = 2.5m }, new ItemDto { Id = 9, Name = "Tea", Price = 1.5m } };
-            var adapter = new ItemDtoAdapter(new TestContext(), items);
+            var adapter = new ItemDtoAdapter(new MainActivity(), items);
 
             Assert.Equal(2, adapter.Count);
             Assert.Equal(9, adapter.GetItemId(1));
@@ -95,8 +97,59 @@ namespace Resume.Tests
             Assert.Equal("Tea - $1.50", row.FindViewById<TextView>(Resource.Id.lblDisplay).Text);
         }
 
-        private class TestContext : Context
+        [Fact]
+        public void MainActivityLogsInStoresTheTokenAndListsTheItems()
         {
+            // The stand-in servers, on the development URLs that IdentityVariables gives the app
+            var servers = Process.Start(new ProcessStartInfo("dotnet", "Resume.Servers.dll")
+            {
+                WorkingDirectory = AppContext.BaseDirectory,
+                RedirectStandardOutput = true
+            });
+            try
+            {
+                WaitForPort(5000);
+                var device = new Device();
+                var activity = device.Launch();
+
+                device.LogIn(activity, "jane@mail.example", "wrong");
+                Assert.Empty(Device.Rows(activity));
+                using (var db = new ApplicationDbContext())
+                    Assert.Empty(db.Token);
+
+                device.LogIn(activity, "jane@mail.example", "Pass123$");
+                Assert.Equal(new[] { "Coffee - $2.50", "Tea - $1.50", "Cake - $3.00" }, Device.Rows(activity));
+                using (var db = new ApplicationDbContext())
+                {
+                    Assert.Equal("Pass123$", Assert.Single(db.LoginCredentials).Password);
+                    Assert.NotEmpty(Assert.Single(db.Token).AccessToken);
+                }
+
+                // Started again, the stored credentials fill the fields and the stored token lists the items
+                var restarted = device.Launch();
+                Assert.Equal("jane@mail.example", restarted.FindViewById<EditText>(Resource.Id.txtEmail).Text);
+                Assert.Equal(3, Device.Rows(restarted).Count());
+            }
+            finally
+            {
+                servers.Kill(true);
+            }
+        }
+
+        private static void WaitForPort(int port)
+        {
+            for (var tries = 0; ; tries++)
+            {
+                try
+                {
+                    using var client = new TcpClient("localhost", port);
+                    return;
+                }
+                catch (SocketException) when (tries < 300)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
         }
     }
 }
