@@ -30,7 +30,6 @@ namespace Resume.Tests
 
         public DroidTests()
         {
-            Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("HOME", home);
             Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
         }
