@@ -29,17 +29,9 @@ namespace Resume.Droid.Data
             //-> DatabaseCreator.CreateTables -> RelationalDatabaseCreator.Create -> CreateTableAsync ->
             //ExecuteStepAsync -> await step.Invoke(Dependencies.WriteConnection)
             //this occurring on a different thread.
-            try
-            {
-                //Ensure database is created on startup.
-                //Do not use tasks as it will run and discard its results
-                Database.EnsureCreated();
-            }
-            catch (Exception e)
-            {
-                var error = e.Message;
-                throw;
-            }
+            //Ensure database is created on startup.
+            //Do not use tasks as it will run and discard its results
+            Database.EnsureCreated();
 
         }
         /// <summary>

@@ -30,8 +30,7 @@ namespace Resume.Droid.Repos
         public async Task<LoginCredentials> GetFirstOrDefaultAsync()
         {
             //Gets first variable of db.
-            var asyncDbResult = await db.LoginCredentials.FirstOrDefaultAsync();
-            return asyncDbResult;
+            return await db.LoginCredentials.FirstOrDefaultAsync();
         }
 
         /// <summary>

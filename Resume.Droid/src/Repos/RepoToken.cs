@@ -30,8 +30,7 @@ namespace Resume.Droid.Repos
         public async Task<Token> GetFirstOrDefaultAsync()
         {
             //Gets first variable of db.
-            var asyncDbResult = await db.Token.FirstOrDefaultAsync();
-            return asyncDbResult;
+            return await db.Token.FirstOrDefaultAsync();
         }
         /// <summary>
         /// Gets the first entry within the token table.
